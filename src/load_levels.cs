@@ -62,6 +62,12 @@ public class load_levels : MonoBehaviour {
 					}
 	}
 	
+	void LoadNextLevel()
+	{
+		click_it();
+		Application.LoadLevel(level);
+	}
+	
 	void load()
 	{
 		// The button name picks a unit, and each case repeats the unlock test; names other than

@@ -167,7 +167,7 @@ public class way_pointer : MonoBehaviour {
 				animation.CrossFade("MG_Die_on_belt");
 				// Disabling the collider keeps one enemy from being counted twice.
 				this.gameObject.collider.enabled=false;
-				if(this.GetComponent<way_pointer>()!=null || this.GetComponent<animControl>()!=null)
+				if(this.GetComponent<way_pointer>()!=null || this.GetComponent<AnimControler>()!=null)
 				{
 				this.gameObject.SendMessage("reset");
 				}
@@ -180,7 +180,7 @@ public class way_pointer : MonoBehaviour {
 				animation.CrossFade("Daying_on_belt");
 				this.gameObject.collider.enabled=false;
 				GameObject.Find("stats").SendMessage("target",1);
-				if(this.GetComponent<way_pointer>()!=null || this.GetComponent<animControl>()!=null)
+				if(this.GetComponent<way_pointer>()!=null || this.GetComponent<AnimControler>()!=null)
 				{
 				this.gameObject.SendMessage("reset");
 				}
