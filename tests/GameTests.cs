@@ -176,6 +176,9 @@ public class GameTests : IDisposable
 		Vector3 view = GameObject.Find("Player").transform.forward;
 		Assert.InRange(view.x, 0.49f, 0.51f);
 		Assert.InRange(view.z, 0.86f, 0.87f);
+		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(1700, 540), deltaPosition = new Vector2(300, 0) } };
+		Engine.Frame();
+		Assert.Equal(view, GameObject.Find("Player").transform.forward);
 	}
 
 	[Fact]
@@ -288,6 +291,26 @@ public class GameTests : IDisposable
 		Assert.True(Showing("map"));
 		Assert.False(Showing("level_up"));
 		Assert.Equal("unlocked", GameObject.Find("level_4").guiTexture.texture.name);
+	}
+
+	// Besides the targets, each mission wants its kinds of building down.
+	[Theory]
+	[InlineData(2, "")]
+	[InlineData(4, "blasted_bws")]
+	[InlineData(6, "blasted_bws blasted_bg")]
+	[InlineData(8, "blasted_bg blasted_bws blasted_bf")]
+	public void EachMissionWantsItsBuildingsDown(int level, string blasts)
+	{
+		Mission(level);
+		Stats.temp = 0;
+		foreach (string blast in blasts.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+		{
+			Do("wait 2.1");
+			Assert.False(Showing("level_up"));
+			GameObject.Find("stats").SendMessage(blast, blast == "blasted_bf" ? 4 : 2);
+		}
+		Do("wait 2.1");
+		Assert.True(Showing("level_up"));
 	}
 
 	[Fact]
