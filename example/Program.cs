@@ -165,8 +165,7 @@ public static class Game
 		heli.transform.rotation = Quaternion.LookRotation(new Vector3(1, 0, 0));
 
 		// Bearings in degrees from the player's first view; a drag of 10 pixels turns one degree.
-		GameObject behindWs2 = Enemy("enem_pistol", At(75, 86));
-		level.animCont = new GameObject[] { Enemy("enem_pistol", At(0, 60)), Enemy("enem_gun", At(15, 60)), behindWs2 };
+		level.animCont = new GameObject[] { Enemy("enem_pistol", At(0, 60)), Enemy("enem_gun", At(15, 60)), Enemy("enem_pistol", At(75, 86)) };
 		level.sparkCont = new GameObject[3];
 		for (int i = 0; i < 3; i++) level.sparkCont[i] = Hidden("spark", level.animCont[i]);
 		Patrol("enemy_pistol", "pistol", 30);
