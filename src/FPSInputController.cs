@@ -21,13 +21,13 @@ public class FPSInputController : MonoBehaviour
     {
         Application.targetFrameRate = 60;
 
-        if (GameObject.Find("pause_menu") || GameObject.Find("game_over")|| GameObject.Find("level_up"))
-            return;
-
         // Movement takes the left two thirds, width / 1.5, so a 1920-pixel-wide screen gives 0 to
         // 1280.
         touchMove = new TouchScreenVal(new Rect(0, 0, Screen.width/ 1.5f, Screen.height));
         touchAim = new TouchScreenVal(new Rect(Screen.width / 1.5f, 0, Screen.width, Screen.height));
+
+        if (GameObject.Find("pause_menu") || GameObject.Find("game_over")|| GameObject.Find("level_up"))
+            return;
     }
 
     private void Awake()
@@ -46,6 +46,7 @@ public class FPSInputController : MonoBehaviour
         Vector2 touchMoveDirection = touchMove.OnDragDirection(true); //터치 이동 -> 이동하려는 방향 , 3인칭은 당기지 않음으로 씀
         FPSmotor.Aim(touchMoveDirection);
 
-        Vector2 touchAimDirection = touchMove.OnTouchDirection(false); //터치 이동 -> 시점조정
+        Vector2 touchAimDirection = touchAim.OnTouchDirection(false); //터치 이동 -> 시점조정
+        FPSmotor.Aim(touchAimDirection);
     }
 }

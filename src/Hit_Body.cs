@@ -8,8 +8,8 @@ public class Hit_Body : AS_BulletHiter
 	{
 		if (b.collider.gameObject.tag == "_blast") {
 			if (RootObject.GetComponent<Status> ()) {
-				// The force is the blast's world position scaled by a whole number from 50 to 149.
-				RootObject.GetComponent<Status> ().ApplyDamage (50, b.collider.gameObject.transform.position*Random.Range(50, 150));
+				// The force points from the blast to this body, scaled by a whole number from 50 to 149.
+				RootObject.GetComponent<Status> ().ApplyDamage (50, (transform.position-b.collider.gameObject.transform.position).normalized*Random.Range(50, 150));
 				GameObject.Find ("stats").SendMessage ("target", 1);
 			}
 		}	

@@ -23,7 +23,7 @@ public class TouchScreenVal {
 		return Vector2.zero;
 	}
 
-	// From where the touch inside the area began to where it is now.
+	// From where the touch inside the area began to where it is now, while it is held.
 	public Vector2 OnTouchDirection(bool pull)
 	{
 		foreach (Touch touch in Input.touches) {
@@ -31,7 +31,8 @@ public class TouchScreenVal {
 				continue;
 			if (touch.phase == TouchPhase.Began)
 				began = touch.position;
-			return pull ? touch.position - began : began - touch.position;
+			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
+				return pull ? touch.position - began : began - touch.position;
 		}
 		return Vector2.zero;
 	}

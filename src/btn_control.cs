@@ -19,8 +19,8 @@ public class btn_control : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Static so every button shares one sound and music state; these start true on each launch and
-	/// are not read back from PlayerPrefs.
+	/// Static so every button shares one sound and music state; each button's Start reads them back
+	/// from PlayerPrefs.
 	/// </summary>
 	static bool isSound = true;
 	static bool isMusic = true;
@@ -28,6 +28,8 @@ public class btn_control : MonoBehaviour {
 	void Start()
 	{
 		gHand = GameObject.Find("Player");
+		isSound = PlayerPrefs.GetInt("sound") != 0;
+		isMusic = PlayerPrefs.GetInt("music") != 0;
 		if (GameObject.Find("M24_Gun"))
 		{
 			g = GameObject.Find("M24_Gun").GetComponent<Gun>  ();

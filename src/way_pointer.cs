@@ -93,7 +93,7 @@ public class way_pointer : MonoBehaviour {
 	IEnumerator idle()
 	{
 	yield return new WaitForSeconds(0);
-	// Started first so walking resumes 5 s later unless stop() has set shooted.
+	// Started first so walking resumes 5 s later unless stop() has set shooted or the enemy has died.
 	StartCoroutine("stay");
 		accel=0;
 	if(myEnemy.gameObject.name == "enemy_pistol" && !isDead )
@@ -117,15 +117,15 @@ public class way_pointer : MonoBehaviour {
 	IEnumerator stay()
 	{
 		yield return new WaitForSeconds(5);
-	if(!shooted)
+	if(!shooted && !isDead)
 	{
 	recover();
-	if(myEnemy.gameObject.tag == "enemy_pistol")
+	if(myEnemy.gameObject.name == "enemy_pistol")
 	{
 		myEnemy.animation.clip=animation["MG_Casual_walk"].clip;
 		myEnemy.animation.CrossFade("MG_Casual_walk");
 	}
-	else if(myEnemy.gameObject.tag == "enemy_gunner")
+	else if(myEnemy.gameObject.name == "enemy_gunner")
 	{
 		myEnemy.animation.clip=animation["Walking"].clip;
 		myEnemy.animation.CrossFade("Walking");

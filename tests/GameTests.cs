@@ -73,6 +73,9 @@ public class GameTests : IDisposable
 	[Fact]
 	public void SoundButtonMutesEverythingAndRestoresIt()
 	{
+		// A fresh start reads as sound off, so the first press turns it on.
+		Do("tap sound");
+		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
 		Do("tap sound");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
@@ -91,7 +94,7 @@ public class GameTests : IDisposable
 	[Fact]
 	public void MusicButtonIsSavedAndAppliedByTheNextScene()
 	{
-		Do("tap sound", "tap sound", "tap music");
+		Do("tap sound", "tap music");
 		Assert.False(Stats.menues[7].activeInHierarchy);
 		Assert.Equal(0, PlayerPrefs.GetInt("music"));
 		Do("tap play", "tap level_1");
@@ -142,7 +145,7 @@ public class GameTests : IDisposable
 	[Fact]
 	public void MusicStartsLoopingAfterTheAlarm()
 	{
-		Do("tap sound", "tap sound", "wait 8.8");
+		Do("tap sound", "wait 8.8");
 		AudioSource music = Stats.menues[7].GetComponent<AudioSource>();
 		Assert.False(music.isPlaying);
 		Printed();
@@ -168,17 +171,32 @@ public class GameTests : IDisposable
 		Assert.Equal("00:57", Stats.TxtTime.text);
 	}
 
+	static void Touch(TouchPhase phase, float x)
+	{
+		Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, 540) } };
+		Engine.Frame();
+	}
+
 	[Fact]
-	public void DragOnTheLeftOfTheScreenTurnsTheView()
+	public void DragOnTheLeftAndTouchOnTheRightTurnTheView()
 	{
 		Mission(1);
 		Do("drag 300 0");
 		Vector3 view = GameObject.Find("Player").transform.forward;
 		Assert.InRange(view.x, 0.49f, 0.51f);
 		Assert.InRange(view.z, 0.86f, 0.87f);
-		Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(1700, 540), deltaPosition = new Vector2(300, 0) } };
-		Engine.Frame();
-		Assert.Equal(view, GameObject.Find("Player").transform.forward);
+		// The right third turns the view against the finger, by how far it is from where it began.
+		Touch(TouchPhase.Began, 1700);
+		Touch(TouchPhase.Moved, 1730);
+		Touch(TouchPhase.Ended, 1730);
+		Assert.InRange(GameObject.Find("Player").transform.forward.x, 0.45f, 0.46f);
+
+		// An overlay showing when the mission starts, then closed.
+		Game.New();
+		Do("tap play", "tap level_1");
+		Stats.menues[6].SetActive(true);
+		Do("wait 0.1", "tap resume", "drag 300 0");
+		Assert.InRange(GameObject.Find("Player").transform.forward.x, 0.49f, 0.51f);
 	}
 
 	[Fact]
@@ -385,5 +403,17 @@ public class GameTests : IDisposable
 		Assert.False(walker.waypoints[0].gameObject.activeInHierarchy);
 		Do("wait 5");
 		Assert.Equal(0, walker.WPindexPointer);
+
+		// Idle stands still for five seconds, then walks again; a kill meanwhile ends that.
+		walker.gameObject.SendMessage("idle");
+		Do("wait 5.1");
+		Assert.Equal("Walking", walker.animation.clip.name);
+		walker.gameObject.SendMessage("idle");
+		Do("wait 4.2", "drag 450 0", "tap fire", "wait 0.3");
+		Assert.True(walker.isDead);
+		Vector3 at = walker.transform.position;
+		Do("wait 2");
+		Assert.Equal(at, walker.transform.position);
+		Assert.Equal("Daying_on_belt", walker.animation.clip.name);
 	}
 }
