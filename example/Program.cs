@@ -71,7 +71,7 @@ public static class Game
 		}
 	}
 
-	static void Touch(TouchPhase phase, Vector2 at, Vector2 delta)
+	public static void Touch(TouchPhase phase, Vector2 at, Vector2 delta)
 	{
 		Input.touches = new[] { new Touch { phase = phase, position = at, deltaPosition = delta } };
 		Engine.Frame();

@@ -171,12 +171,6 @@ public class GameTests : IDisposable
 		Assert.Equal("00:57", Stats.TxtTime.text);
 	}
 
-	static void Touch(TouchPhase phase, float x)
-	{
-		Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, 540) } };
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void DragOnTheLeftAndTouchOnTheRightTurnTheView()
 	{
@@ -186,9 +180,9 @@ public class GameTests : IDisposable
 		Assert.InRange(view.x, 0.49f, 0.51f);
 		Assert.InRange(view.z, 0.86f, 0.87f);
 		// The right third turns the view against the finger, by how far it is from where it began.
-		Touch(TouchPhase.Began, 1700);
-		Touch(TouchPhase.Moved, 1730);
-		Touch(TouchPhase.Ended, 1730);
+		Game.Touch(TouchPhase.Began, new Vector2(1700, 540), Vector2.zero);
+		Game.Touch(TouchPhase.Moved, new Vector2(1730, 540), new Vector2(30, 0));
+		Game.Touch(TouchPhase.Ended, new Vector2(1730, 540), Vector2.zero);
 		Assert.InRange(GameObject.Find("Player").transform.forward.x, 0.45f, 0.46f);
 
 		// An overlay showing when the mission starts, then closed.
