@@ -101,13 +101,12 @@ public class stats : MonoBehaviour {
 	public void Activated( Vector3 hitPos)
 	{
 	
-	Vector3 hP =hitPos;	
 		// sparkCont is indexed with the same x, so it must be at least as long as animCont.
 		for(int x= 0 ; x < animCont.Length ; x++)
 		{
 		if(animCont[x] !=null)
 			{
-				dist = Vector3.Distance(hP,animCont[x].transform.position);
+				dist = Vector3.Distance(hitPos,animCont[x].transform.position);
 				// Only enemies within 30 units of the hit react.
 				if(dist <30)
 				{
@@ -115,14 +114,12 @@ public class stats : MonoBehaviour {
 					{
 					// Random.Range on ints excludes the max, so pistols pick from indices 0 to
 					// Length-3.
-					string str= animString[Random.Range(0,animString.Length-2)];
-					animCont[x].animation.Play(str);
+					animCont[x].animation.Play(animString[Random.Range(0,animString.Length-2)]);
 					}
 					else if(animCont[x].gameObject.name=="enem_gun")
 					{
 					// Gunners pick from index 2 to the last entry.
-					string str2= animString[Random.Range(2,animString.Length)];
-					animCont[x].animation.Play(str2);
+					animCont[x].animation.Play(animString[Random.Range(2,animString.Length)]);
 					}
 					animCont[x].AddComponent("active");
 					sparkCont[x].SetActiveRecursively(true);
@@ -195,7 +192,7 @@ public class stats : MonoBehaviour {
 	{
 		if(x==1)
 		{
-		Gun gun = GameObject.Find("M24_Gun").GetComponent("Gun") as Gun;
+		Gun gun = GameObject.Find("M24_Gun").GetComponent<Gun>();
 		GameObject.Find("stats").SendMessage("LoadMenu",9);
 		GameObject.Find("stats").SendMessage("UnLoadMenu",7);
 		GameObject.Find("stats").SendMessage("UnLoadMenu",8);
@@ -212,7 +209,7 @@ public class stats : MonoBehaviour {
 		}
 		else if(x==2)
 		{
-		Gun gun = GameObject.Find("M24_Gun").GetComponent("Gun") as Gun;
+		Gun gun = GameObject.Find("M24_Gun").GetComponent<Gun>();
 		GameObject.Find("stats").SendMessage("LoadMenu",9);
 		GameObject.Find("stats").SendMessage("UnLoadMenu",7);
 		GameObject.Find("stats").SendMessage("UnLoadMenu",8);
@@ -423,8 +420,7 @@ public class stats : MonoBehaviour {
 				}
 			}
 			checkLevel=true;
-		// -1 is SleepTimeout.NeverSleep, keeping the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		}
 	}
 	
@@ -463,8 +459,7 @@ public class stats : MonoBehaviour {
 		{
 		destroyed[2].SetActiveRecursively(true);
 		isBf=true;
-		int i =0;
-		GameObject.Find("_fText").guiText.text=i.ToString();
+		GameObject.Find("_fText").guiText.text="0";
 		}
 	}
 	
@@ -475,8 +470,7 @@ public class stats : MonoBehaviour {
 		{
 		destroyed[1].SetActiveRecursively(true);
 		isWs=true;
-		int i =0;
-		GameObject.Find("_wsText").guiText.text=i.ToString();
+		GameObject.Find("_wsText").guiText.text="0";
 		}
 	}
 
@@ -487,8 +481,7 @@ public class stats : MonoBehaviour {
 		{
 		destroyed[3].SetActiveRecursively(true);
 		isBg=true;
-		int i =0;
-		GameObject.Find("_gText").guiText.text=i.ToString();
+		GameObject.Find("_gText").guiText.text="0";
 		}
 	}
 }

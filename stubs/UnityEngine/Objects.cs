@@ -91,7 +91,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T) return (T)(object)c;
 			return default(T);
 		}
-		public Component GetComponent(string type) { return components.Find(c => c.GetType().Name == type); }
 
 		// Calls the named method on every script of the object; one that returns IEnumerator
 		// runs as a coroutine.
